@@ -8,7 +8,7 @@ public class AddScoreControl : MonoBehaviour
 		guiText.material.color = new Color(1f, 0f, 0f, 1f);
 		// The two offsets differ by game mode, so the "+5" label sits beside the score display for
 		// whichever mode is active.
-		if(GameInfo.gameMode == GameInfo.GameModes.quick)
+		if(GameInfo.gameMode == GameInfo.GameModes.quickPlay)
 		{
 			guiText.pixelOffset = new Vector2(184f, 299f);
 		}

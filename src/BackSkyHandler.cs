@@ -23,7 +23,7 @@ public class BackSkyHandler : MonoBehaviour
 		// This static index is shared with BackIceChangeEmission and must restart at 1 on every
 		// scene load.
 		index = 1;
-		if(GameInfo.gameMode == GameInfo.GameModes.quick)
+		if(GameInfo.gameMode == GameInfo.GameModes.quickPlay)
 		{
 			gameModeIndex = 1;
 			sky1.renderer.material.SetTexture("_MainTex", quickTex[0]);
@@ -61,7 +61,7 @@ public class BackSkyHandler : MonoBehaviour
 			{
 				index = 0;
 			}
-			if(GameInfo.gameMode == GameInfo.GameModes.quick)
+			if(GameInfo.gameMode == GameInfo.GameModes.quickPlay)
 			{
 				sky1.renderer.material.SetTexture("_MainTex", quickTex[index]);
 			}
@@ -87,7 +87,7 @@ public class BackSkyHandler : MonoBehaviour
 			{
 				index = 0;
 			}
-			if(GameInfo.gameMode == GameInfo.GameModes.quick)
+			if(GameInfo.gameMode == GameInfo.GameModes.quickPlay)
 			{
 				sky2.renderer.material.SetTexture("_MainTex", quickTex[index]);
 			}

@@ -82,7 +82,7 @@ public class FinishTouchHandler : MonoBehaviour
 				ScoreListControl rank = GameObject.Find("RankList(Clone)").GetComponent(typeof(ScoreListControl)) as ScoreListControl;
 				rank.MenuClickEffect(2);
 				GameInfo.isStartNew = true;
-				if(GameInfo.gameMode == GameInfo.GameModes.quick)
+				if(GameInfo.gameMode == GameInfo.GameModes.quickPlay)
 				{
 					StartCoroutine(MenuDelay(2));
 				}

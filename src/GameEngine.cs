@@ -109,6 +109,7 @@ public class GameEngine : MonoBehaviour {
 		
 		((SealControl)instantiatedSeal.GetComponent(typeof(SealControl))).iceBerg = instantiatedIceberg;
 		((SealControl)instantiatedSeal.GetComponent(typeof(SealControl))).score   = score;
+		((SealControl)instantiatedSeal.GetComponent(typeof(SealControl))).timer   = timer;
 
 		((SealControl)instantiatedSeal.GetComponent(typeof(SealControl))).point1  = instantiatedPoints.transform.GetChild(0).gameObject;
 		((SealControl)instantiatedSeal.GetComponent(typeof(SealControl))).point2  = instantiatedPoints.transform.GetChild(1).gameObject;

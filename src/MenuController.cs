@@ -13,7 +13,8 @@ public class MenuController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Case 8 reads menu[5], so the array needs at least six entries. Case 4 does nothing.
+	/// Case 8 reads menu[5], so the array needs at least six entries. Case 4 mutes or unmutes all sound
+	/// through the scene's AudioOnOff object.
 	/// </summary>
 	public void SigleMenuController	(int gubun) {
 
@@ -33,6 +34,7 @@ public class MenuController : MonoBehaviour {
 				ge.GamePlayReady("arcade");
 			break;
 			case 4:
+				(GameObject.Find("AudioOnOff").GetComponent(typeof(AudioOnOffControl)) as AudioOnOffControl).AudioOnOff();
 				break;
 			case 5:
 				(pauseSound.GetComponent(typeof(PauseSoundControl)) as PauseSoundControl).PauseControl("new");

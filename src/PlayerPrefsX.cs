@@ -45,7 +45,7 @@ public class PlayerPrefsX : MonoBehaviour {
 		string[] _tempString = new string[1];
 		_tempString[0] = _data;
 
-		if (GameInfo.gameMode == GameInfo.GameModes.quick) {
+		if (GameInfo.gameMode == GameInfo.GameModes.quickPlay) {
 			SetStringArray ("QuickScore",_tempString);
 		} else {
 			SetStringArray ("ArcadeScore",_tempString);

@@ -41,7 +41,7 @@ public class ScoreListControl : MonoBehaviour
 
 		if(GameInfo.gameCenter)
 		{
-			if(GameInfo.gameMode == GameInfo.GameModes.quick)
+			if(GameInfo.gameMode == GameInfo.GameModes.quickPlay)
 			{
 				GameCenterBinding.reportScore(GameInfo.totalScore,"QuickPlay");
 			}
@@ -65,7 +65,7 @@ public class ScoreListControl : MonoBehaviour
 		PlayerPrefsX.GetGameData();
 		scoreText.guiText.text = ("Score : " + GameInfo.totalScore.ToString());
 		
-		if(GameInfo.gameMode == GameInfo.GameModes.quick)
+		if(GameInfo.gameMode == GameInfo.GameModes.quickPlay)
 		{
 			modeText.guiText.text = "Quick Play";
 			string[] tempScore = PlayerPrefsX.GetStringArray("QuickScore",'|');
@@ -140,7 +140,7 @@ public class ScoreListControl : MonoBehaviour
 
 		waitMsg.active = false;
 		
-		if(GameInfo.gameMode == GameInfo.GameModes.quick)
+		if(GameInfo.gameMode == GameInfo.GameModes.quickPlay)
 		{
 			string[] tempScore = PlayerPrefsX.GetStringArray("QuickScore",'|');
 			// With no stored entries the score becomes the only entry, ranked first, and also this
@@ -315,7 +315,7 @@ public class ScoreListControl : MonoBehaviour
 			ShowList();
 		}
 		
-		if(GameInfo.gameMode == GameInfo.GameModes.quick)
+		if(GameInfo.gameMode == GameInfo.GameModes.quickPlay)
 		{
 			string[] tempScore = PlayerPrefsX.GetStringArray("QuickScore",'|');
 			for (int i = 0; i < tempScore.Length-1; i++) 

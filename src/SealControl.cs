@@ -113,7 +113,7 @@ public class SealControl : MonoBehaviour {
 		
 		pm = new PhysicMaterial();
 		
-		if(GameInfo.gameMode == GameInfo.GameModes.quick){
+		if(GameInfo.gameMode == GameInfo.GameModes.quickPlay){
 			pm.dynamicFriction = 0.04f;
 	        pm.staticFriction = 0.04f;
 	        pm.frictionCombine = PhysicMaterialCombine.Maximum;
@@ -347,7 +347,7 @@ public class SealControl : MonoBehaviour {
 		else if (GameInfo.gameState == GameInfo.GameStates.finish)
 		{
 			tipToe.audio.Stop();
-			if(GameInfo.gameMode == GameInfo.GameModes.quick){
+			if(GameInfo.gameMode == GameInfo.GameModes.quickPlay){
 				if(landIceberg == true){
 					transform.position = new Vector3(transform.position.x, transform.position.y, 0);
 					transform.localEulerAngles = new Vector3(0,0,0);
@@ -629,7 +629,7 @@ public class SealControl : MonoBehaviour {
 									StartCoroutine("PlayScoreEffect", 5);
 									StartCoroutine(PointTextTiming(screenPos, "5"));
 									fop.UnspawnGoldFish(collision.gameObject);
-									if(GameInfo.gameMode == GameInfo.GameModes.quick){
+									if(GameInfo.gameMode == GameInfo.GameModes.quickPlay){
 										instantiatedPelican.transform.GetChild(1).GetComponent<PelicanQuickControl>().PlayAni(2);
 									}
 								}
@@ -655,12 +655,12 @@ public class SealControl : MonoBehaviour {
 									}
 									transform.position = new Vector3(transform.position.x, transform.position.y, -1);
 									flipPlay = true;
-									if(GameInfo.gameMode == GameInfo.GameModes.quick){
+									if(GameInfo.gameMode == GameInfo.GameModes.quickPlay){
 										instantiatedPelican.transform.GetChild(1).GetComponent<PelicanQuickControl>().PlayAni(4);
 									}
 								}
 								else{
-									if(GameInfo.gameMode == GameInfo.GameModes.quick){
+									if(GameInfo.gameMode == GameInfo.GameModes.quickPlay){
 										instantiatedPelican.transform.GetChild(1).GetComponent<PelicanQuickControl>().PlayAni(3);
 									}
 									AudioEffectPlayer(3);	// 폭탄 물고기 음성
@@ -823,7 +823,7 @@ public class SealControl : MonoBehaviour {
 						ac.AudioEffectPlayer("effect", 10);
 					}
 				}
-				else if(GameInfo.gameMode == GameInfo.GameModes.quick){
+				else if(GameInfo.gameMode == GameInfo.GameModes.quickPlay){
 					instantiatedPelican.transform.GetChild(1).GetComponent<PelicanQuickControl>().PlayAni(1);
 				}
 			}
@@ -843,17 +843,17 @@ public class SealControl : MonoBehaviour {
     {
 		if(GameInfo.totalScore.ToString().Length == 2 && one){
 			one = false;
-			if(GameInfo.gameMode == GameInfo.GameModes.quick){
+			if(GameInfo.gameMode == GameInfo.GameModes.quickPlay){
 			}
 		}
 		else if(GameInfo.totalScore.ToString().Length == 3 && two){
 			two = false;
-			if(GameInfo.gameMode == GameInfo.GameModes.quick){
+			if(GameInfo.gameMode == GameInfo.GameModes.quickPlay){
 			}
 		}
 		else if(GameInfo.totalScore.ToString().Length == 4 && three){
 			three = false;
-			if(GameInfo.gameMode == GameInfo.GameModes.quick){
+			if(GameInfo.gameMode == GameInfo.GameModes.quickPlay){
 			}
 		}
 		
@@ -885,7 +885,7 @@ public class SealControl : MonoBehaviour {
 		}
 		else if(jumsu == "10"){
 		
-			if(GameInfo.gameMode == GameInfo.GameModes.quick){
+			if(GameInfo.gameMode == GameInfo.GameModes.quickPlay){
 				Instantiate(timeAdd);
 				(timer.GetComponent(typeof(CountDownTimer)) as CountDownTimer).timeLeft += 10;
 			}

@@ -89,7 +89,7 @@ public class TouchHandler : MonoBehaviour {
 				if(GameInfo.isNameShow){
 					ac.AudioEffectPlayer("menu", 0);
 					(GameObject.Find("ScoreList(Clone)").GetComponent(typeof(ScoreListControl)) as ScoreListControl).MenuClickEffect(2);
-					if(GameInfo.gameMode == GM.GameMode.Basic_Mode){
+					if(GameInfo.gameMode == GameInfo.GameModes.quickPlay){
 						StartCoroutine( MenuDelay(2) );
 					}else{
 						StartCoroutine( MenuDelay(3) );
