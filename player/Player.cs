@@ -120,7 +120,7 @@ public class Player
 	/// <summary>Prints what a person would see and hear now.</summary>
 	public void Show()
 	{
-		output.WriteLine("scene " + Application.loadedLevel);
+		output.WriteLine("scene " + Application.loadedLevel + (Time.timeScale == 0 ? ", time stopped" : ""));
 		foreach (GUITexture t in All<GUITexture>().Where(t => t.enabled))
 			output.WriteLine("  picture " + t.gameObject.name + ": " + (t.texture == null ? "-" : t.texture.name) + " " + t.pixelInset);
 		foreach (Renderer r in All<Renderer>())
@@ -137,7 +137,7 @@ public class Player
 		}
 		foreach (AudioSource s in All<AudioSource>().Where(s => s.loop && s.isPlaying))
 			output.WriteLine("  music " + s.clip.name + " at volume " + s.volume + (AudioListener.pause ? ", paused" : "") + (AudioListener.volume == 0 ? ", muted" : ""));
-		foreach (string name in new[] { "Seal(Clone)", "Iceberg(Clone)" })
+		foreach (string name in new[] { "Seal(Clone)", "Iceberg(Clone)", "MainCamera" })
 			if (GameObject.Find(name) is GameObject g && g != null)
 				output.WriteLine("  " + name + " at " + g.transform.position + " angle " + g.transform.localEulerAngles);
 	}

@@ -65,12 +65,12 @@ public class RecordController : MonoBehaviour {
 				Destroy(gameObject);
 			}
 		}
-		// Checked every frame once opened; after the keyboard is done the name is saved again each
-		// frame, since neither flag is cleared.
+		// Checked every frame once opened; the name is saved once, when the keyboard is done.
 		if(openKeyboard)
 		{
 			if(keyboard!=null && keyboard.done)
 			{
+				openKeyboard = false;
 				if(keyboard.text==null)
 				{
 					yourName.guiText.text = GameInfo.playerName;
