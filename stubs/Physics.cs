@@ -111,6 +111,7 @@ namespace UnityEngine
 			}
 			touching = now;
 			foreach (Action send in messages) send();
+			touching.RemoveWhere(p => !Alive(p.Item1) || !Alive(p.Item2));
 		}
 
 		static bool Alive(Collider c) { return c != null && c.gameObject._active; }
