@@ -127,7 +127,7 @@ public class Player
 			if (r.material.GetTexture("_MainTex") is Texture tex) output.WriteLine("  picture " + r.gameObject.name + ": " + tex.name);
 		foreach (GUIText t in All<GUIText>().Where(t => t.enabled && t.text != "")) output.WriteLine("  text " + t.gameObject.name + ": " + t.text);
 		foreach (TextMesh t in All<TextMesh>()) output.WriteLine("  text " + t.gameObject.name + ": " + t.text);
-		foreach (string l in GUI.drawn) output.WriteLine("  label " + l);
+		foreach (string l in GUI.labels) output.WriteLine("  label " + l);
 		foreach (MonoBehaviour b in All<MonoBehaviour>().Where(b => b.enabled))
 		{
 			if (b.GetType().GetField("touchData")?.GetValue(b) is IEnumerable areas)

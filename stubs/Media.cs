@@ -67,11 +67,11 @@ namespace UnityEngine
 		public static GUISkin skin;
 		public static Matrix4x4 matrix;
 		public static Color color = Color.white;
-		internal static List<string> labels = new List<string>(), drawn = new List<string>();
+		internal static List<string> labels = new List<string>();
 		public static void Label(Rect position, string text) { Label(position, text, null); }
 		public static void Label(Rect position, string text, string style) { labels.Add(text + " at " + position + (color.Equals(Color.white) ? "" : " marked")); }
-		/// <summary>Keeps what the last frame drew and starts a new one.</summary>
-		internal static void Reset() { drawn = labels; labels = new List<string>(); matrix = new Matrix4x4(); skin = null; color = Color.white; }
+		/// <summary>Starts a frame's drawing.</summary>
+		internal static void Reset() { labels.Clear(); matrix = new Matrix4x4(); skin = null; color = Color.white; }
 	}
 
 	public enum QueueMode { CompleteOthers, PlayNow }
