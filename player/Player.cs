@@ -45,7 +45,7 @@ public class Player
 		while (!p.Quit && (line = Console.ReadLine()) != null)
 		{
 			try { p.Run(line); }
-			catch (FormatException) { Console.WriteLine("commands: tap X Y, drag X1 Y1 X2 Y2, key NAME, hold NAME S, tilt Y, type TEXT, wait S, show, quit"); }
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) { Console.WriteLine("commands: tap X Y, drag X1 Y1 X2 Y2, key NAME, hold NAME S, tilt Y, type TEXT, wait S, show, quit"); }
 		}
 	}
 

@@ -277,7 +277,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in all)
 			{
 				if (b.Dead) continue;
-				if (Runs(b)) foreach (Routine r in b.routines.ToList()) if (r.Due && b.routines.Contains(r) && Runs(b)) r.Step(b);
+				foreach (Routine r in b.routines.ToList()) if (r.Due && b.routines.Contains(r) && !b.Dead && b.gameObject._active) r.Step(b);
 				foreach (Routine i in b.invokes.ToList())
 					while (i.Due && !b.Dead && b.invokes.Contains(i))
 					{

@@ -13,8 +13,8 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None, A, F, Escape }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
+	public enum KeyCode { A, F, Escape }
 	public struct Touch { public TouchPhase phase; public Vector2 position; }
 
 	public static class Input
@@ -76,7 +76,7 @@ namespace UnityEngine
 		public static void DeleteAll() { values.Clear(); Save(); }
 	}
 
-	public enum TouchScreenKeyboardType { Default, ASCIICapable }
+	public enum TouchScreenKeyboardType { ASCIICapable }
 
 	/// <summary>An on-screen keyboard that the host closes with a text.</summary>
 	public class TouchScreenKeyboard

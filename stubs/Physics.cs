@@ -8,7 +8,7 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	public enum PhysicMaterialCombine { Average, Minimum, Multiply, Maximum }
+	public enum PhysicMaterialCombine { Maximum }
 
 	public class PhysicMaterial
 	{

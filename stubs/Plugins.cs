@@ -9,7 +9,7 @@ public class AndroidJavaClass
 	public void CallStatic(string methodName, params object[] args) { }
 }
 
-public enum GameCenterLeaderboardTimeScope { Today, Week, AllTime }
+public enum GameCenterLeaderboardTimeScope { AllTime }
 
 public class GameCenterLeaderboard { }
 
