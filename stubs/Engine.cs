@@ -237,7 +237,6 @@ namespace UnityEngine
 		}
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		public static void SetPrefsPath(string path) { PlayerPrefs.Load(path); }
-		public static void SetMouse(Vector3 position) { Input.mousePosition = position; }
 		public static void SetMouseUp() { Input.mouseUp = true; }
 		public static void SetTouch(TouchPhase phase, Vector2 position)
 		{
