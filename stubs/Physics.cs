@@ -75,9 +75,10 @@ namespace UnityEngine
 		{
 			float dt = Time.deltaTime;
 			if (dt <= 0) return;
-			List<Collider> all = Host.Scene().Select(g => g.collider).Where(c => c != null).ToList();
+			List<GameObject> scene = Host.Scene().ToList();
+			List<Collider> all = scene.Select(g => g.collider).Where(c => c != null).ToList();
 			Dictionary<Rigidbody, float> bottoms = new Dictionary<Rigidbody, float>();
-			foreach (Rigidbody b in Host.Scene().Select(g => g.rigidbody).Where(r => r != null && !r.sleeping))
+			foreach (Rigidbody b in scene.Select(g => g.rigidbody).Where(r => r != null && !r.sleeping))
 			{
 				if (b.collider != null) bottoms[b] = b.collider.Min.y;
 				b.velocity += gravity * dt;
