@@ -140,6 +140,8 @@ public class Player
 		foreach (string name in new[] { "Seal(Clone)", "Iceberg(Clone)", "MainCamera" })
 			if (GameObject.Find(name) is GameObject g && g != null)
 				output.WriteLine("  " + name + " at " + g.transform.position + " angle " + g.transform.localEulerAngles);
+		foreach (Rigidbody r in All<Rigidbody>().Where(r => r.gameObject.tag.EndsWith("Fish")))
+			output.WriteLine("  " + r.gameObject.name + " at " + r.transform.position);
 	}
 
 	static object Field(object o, string name) { return o.GetType().GetField(name).GetValue(o); }

@@ -199,9 +199,9 @@ static class Scenes
 		Add<Renderer>(dizzy);
 		Add<DizzyStarControl>(dizzy);
 		Add<LookAtCamera>(dizzy);
-		GameObject gold = Go("GoldEffect");
+		GameObject gold = Text("GoldEffect", null, "", 0, 0);
 		Add<FishEffectControl>(gold);
-		Add<AddScoreControl>(Text("AddScore", gold, "", 0, 0));
+		Add<AddScoreControl>(gold);
 		Prefab(gold);
 		GameObject effect2 = Prefab(Go("FishEffect2"));
 		Add<FishEffectControl>(effect2);
@@ -288,6 +288,7 @@ static class Scenes
 		pool.blueFish = Fish("BlueFish");
 		Add<BlueFishControl>(pool.blueFish).fishFoam = fishFoam;
 		pool.greenFish = Fish("GreenFish");
+		Add<GreenFishControl>(pool.greenFish);
 		fc.fakeGold = Fake("FakeGold", "gold");
 		fc.fakePuffer = Fake("FakePuffer", "puffer");
 	}

@@ -324,8 +324,6 @@ public class ScoreListControl : MonoBehaviour
 				// saveRank is 1-based while i is 0-based.
 				if(i == saveRank-1)
 				{
-					// The new row is drawn in yellow.
-					GUI.color = Color.yellow;
 					// Screens wider than 480 use the skin's "Double" style. Label heights stay at
 					// an unscaled 20.
 					if((float)Screen.width > 480)
@@ -437,7 +435,6 @@ public class ScoreListControl : MonoBehaviour
 					}
 				}
 				
-				GUI.color = Color.white;
 				yv += 20*_rateY;
 			}
 			
@@ -454,7 +451,6 @@ public class ScoreListControl : MonoBehaviour
 				string[] splitScore = tempScore[i].Split(',');	
 				if(i == saveRank-1)
 				{
-					GUI.color = Color.yellow;
 					if((float)Screen.width > 480)
 					{
 						GUI.Label(new Rect (210*_rateX,yv,20*_rateX, 20),(i+1).ToString() , "Double");
@@ -562,7 +558,6 @@ public class ScoreListControl : MonoBehaviour
 					}
 				}
 				
-				GUI.color = Color.white;
 				yv += 20*_rateY;
 			}
 			

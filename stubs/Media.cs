@@ -66,12 +66,11 @@ namespace UnityEngine
 	{
 		public static GUISkin skin;
 		public static Matrix4x4 matrix;
-		public static Color color = Color.white;
 		internal static List<string> labels = new List<string>();
 		public static void Label(Rect position, string text) { Label(position, text, null); }
-		public static void Label(Rect position, string text, string style) { labels.Add(text + " at " + position + (color.Equals(Color.white) ? "" : " marked")); }
+		public static void Label(Rect position, string text, string style) { labels.Add(text + " at " + position); }
 		/// <summary>Starts a frame's drawing.</summary>
-		internal static void Reset() { labels.Clear(); matrix = new Matrix4x4(); skin = null; color = Color.white; }
+		internal static void Reset() { labels.Clear(); matrix = new Matrix4x4(); skin = null; }
 	}
 
 	public enum QueueMode { CompleteOthers, PlayNow }

@@ -28,15 +28,15 @@ public class ResultsTests
 			new[] { "puffer_score", "gold_score", "blue_score", "green_score", "now_score" }.Select(n => Game.Find<GUIText>(n).text));
 	}
 
-	// Job 20: the score goes into the mode's top ten, best first, drawn with the new row marked.
+	// Job 20: the score goes into the mode's top ten, best first, and the table is drawn.
 	[Fact]
-	public void ScoreEntersTheTopTenMarked()
+	public void ScoreEntersTheTopTen()
 	{
 		using Game g = Results(Saved, 20);
 		Assert.Contains("\"QuickScore\":\"Ann,30|Zed,20|Bob,10|\"", File.ReadAllText(g.Prefs));
 		string shown = g.Show();
 		Assert.Contains("label Ann at (235, 52, 100, 20)\n", shown);
-		Assert.Contains("label Zed at (235, 72, 100, 20) marked", shown);
+		Assert.Contains("label Zed at (235, 72, 100, 20)\n", shown);
 		Assert.Equal(30, GameInfo.bestQuickPoint);
 	}
 

@@ -35,25 +35,30 @@ public class RoundTests
 		Assert.True(GameObject.Find("FishPanel") && GameObject.Find("FishClock"));
 	}
 
-	// Job 9: fish leap on their timers from the pool, decoys before gold and puffer, the puffer hangs puffed.
+	// Job 9: fish leap on their timers from the pool, decoys before gold and puffer, the puffer hangs
+	// puffed; landed fish go back to the pool, so a round left alone still launches fish after 60 s.
 	[Fact]
 	public void FishLeapOnTheirTimers()
 	{
 		using Game g = new Game();
-		g.Round();
+		g.Round(quick: false);
 		var seen = new List<string>();
-		bool puffed = false;
-		for (int i = 0; i < 1000; i++)
+		bool puffed = false, unpuffed = false;
+		int launchedLate = 0;
+		for (int i = 0; i < 3500; i++)
 		{
+			int live = FishObjectPool.fishCount;
 			g.Run("wait 0.02");
 			foreach (string name in new[] { "GreenFish(Clone)", "BlueFish(Clone)", "FakeGold(Clone)", "GoldFish(Clone)", "FakePuffer(Clone)", "PufferFish(Clone)" })
 				if (GameObject.Find(name) && !seen.Contains(name)) seen.Add(name);
+			unpuffed |= puffed && !SealControl.isPuff;
 			puffed |= SealControl.isPuff;
 			Assert.InRange(FishObjectPool.fishCount, 0, 11);
+			if (i >= 3000 && FishObjectPool.fishCount > live) launchedLate++;
 		}
 		Assert.Equal(new[] { "GreenFish(Clone)", "BlueFish(Clone)", "FakeGold(Clone)", "GoldFish(Clone)", "FakePuffer(Clone)", "PufferFish(Clone)" }, seen);
-		Assert.True(puffed);
-		Assert.False(SealControl.isPuff);
+		Assert.True(unpuffed);
+		Assert.True(launchedLate > 0);
 	}
 
 	// Job 10: the accelerometer tilts the iceberg at the tilt setting, and the seal slides that way.
@@ -98,14 +103,19 @@ public class RoundTests
 		Assert.Equal(before + 10 - 0.3f, timer.timeLeft, 1);
 	}
 
-	// Job 11: a gold fish scores 5 and shows its points; a puffed puffer makes the seal dizzy instead.
+	// Job 11: a gold fish scores 5 and shows its points for its effect only; a puffed puffer makes
+	// the seal dizzy instead.
 	[Fact]
 	public void GoldScoresFiveAndAPuffedPufferMakesTheSealDizzy()
 	{
 		using Game g = new Game();
-		g.Round().Run("wait 3.9", "tilt 0.5", "wait 4.5");
+		g.Round().Run("wait 3.9", "tilt 0.5");
+		for (int i = 0; i < 225 && GameInfo.goldScore == 0; i++) g.Run("wait 0.02");
 		Assert.Equal(1, GameInfo.goldScore);
-		Assert.Contains("text AddScore: +5", g.Show());
+		g.Run("wait 0.02");
+		Assert.Contains("text GoldEffect(Clone): +5", g.Show());
+		g.Run("wait 1");
+		Assert.DoesNotContain("+5", g.Show());
 		Assert.Equal("clapping", GameObject.Find("Pelican").animation.clip);
 
 		using Game puffed = new Game();

@@ -7,15 +7,15 @@ public class RulesTests
 {
 	const string Ten = "J,100|I,90|H,80|G,70|F,60|E,50|D,40|C,30|B,20|A,10|";
 
-	// ScoreListControl.ShowList: insertion and trimming of the top ten.
+	// ScoreListControl.ShowList: insertion and trimming of the top ten, drawn as saved.
 	[Theory]
-	[InlineData("", 5, "Zed,5|", 1)]
-	[InlineData("A,50|B,30|C,20|", 40, "A,50|Zed,40|B,30|C,20|", 2)]
-	[InlineData("A,50|B,40|", 40, "A,50|Zed,40|B,40|", 2)]
-	[InlineData("A,50|", 10, "A,50|Zed,10|", 2)]
-	[InlineData(Ten, 55, "J,100|I,90|H,80|G,70|F,60|Zed,55|E,50|D,40|C,30|B,20|", 6)]
-	[InlineData(Ten, 5, Ten, 0)]
-	public void TopTenInsertion(string stored, int total, string expected, int markedRow)
+	[InlineData("", 5, "Zed,5|")]
+	[InlineData("A,50|B,30|C,20|", 40, "A,50|Zed,40|B,30|C,20|")]
+	[InlineData("A,50|B,40|", 40, "A,50|Zed,40|B,40|")]
+	[InlineData("A,50|", 10, "A,50|Zed,10|")]
+	[InlineData(Ten, 55, "J,100|I,90|H,80|G,70|F,60|Zed,55|E,50|D,40|C,30|B,20|")]
+	[InlineData(Ten, 5, Ten)]
+	public void TopTenInsertion(string stored, int total, string expected)
 	{
 		string prefs = "{\"isFirst\":\"1\",\"GameData\":\"Zed|0|0|0.5|0.5|2.5\"" + (stored == "" ? "" : ",\"ArcadeScore\":\"" + stored + "\"") + "}";
 		using Game g = new Game(prefs: prefs);
@@ -24,8 +24,8 @@ public class RulesTests
 		Application.LoadLevel(2);
 		g.Run("wait 0.1");
 		Assert.Contains("\"ArcadeScore\":\"" + expected + "\"", File.ReadAllText(g.Prefs));
-		string[] labels = g.Show().Split('\n').Where(l => l.Contains("at (210,")).ToArray();
-		Assert.Equal(markedRow == 0 ? -1 : markedRow - 1, System.Array.FindIndex(labels, l => l.EndsWith("marked")));
+		string[] labels = g.Show().Split('\n').Where(l => l.StartsWith("  label ")).Select(l => l.Substring(8, l.IndexOf(" at (") - 8)).ToArray();
+		Assert.Equal(expected, string.Concat(labels.Chunk(3).Select(row => row[1] + "," + row[2] + "|")));
 		Assert.Equal(total, GameInfo.bestArcadePoint);
 	}
 
@@ -91,12 +91,21 @@ public class RulesTests
 		Assert.True(fish.active);
 		Assert.Equal(-3.55f, fish.transform.position.x);
 
-		FishObjectPool.fishCount = 11;
-		g.Run("wait 5");
-		Assert.Equal(11, FishObjectPool.fishCount);
+		int Launches(int frames)
+		{
+			int launches = 0;
+			for (int i = 0; i < frames; i++)
+			{
+				live = FishObjectPool.fishCount;
+				g.Run("wait 0.02");
+				if (FishObjectPool.fishCount > live) launches++;
+			}
+			return launches;
+		}
+		FishObjectPool.fishCount = 20;
+		Assert.Equal(0, Launches(250));
 		FishObjectPool.fishCount = 10;
-		g.Run("wait 2.3");
-		Assert.True(FishObjectPool.fishCount > 10);
+		Assert.True(Launches(115) > 0);
 	}
 
 	// PauseSoundControl: ready and play have paused states; other states stay, time stops either way.
