@@ -47,6 +47,19 @@ public class Game : IDisposable
 		return play ? Run("wait 6.2") : this;
 	}
 
+	/// <summary>Runs the frames and counts those in which a fish leapt from the pool.</summary>
+	public int Launches(int frames)
+	{
+		int launches = 0;
+		for (int i = 0; i < frames; i++)
+		{
+			int live = FishObjectPool.fishCount;
+			Run("wait 0.02");
+			if (FishObjectPool.fishCount > live) launches++;
+		}
+		return launches;
+	}
+
 	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
 	public void Dispose() { File.Delete(Prefs); }

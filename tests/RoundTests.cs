@@ -44,21 +44,18 @@ public class RoundTests
 		g.Round(quick: false);
 		var seen = new List<string>();
 		bool puffed = false, unpuffed = false;
-		int launchedLate = 0;
-		for (int i = 0; i < 3500; i++)
+		for (int i = 0; i < 3000; i++)
 		{
-			int live = FishObjectPool.fishCount;
 			g.Run("wait 0.02");
 			foreach (string name in new[] { "GreenFish(Clone)", "BlueFish(Clone)", "FakeGold(Clone)", "GoldFish(Clone)", "FakePuffer(Clone)", "PufferFish(Clone)" })
 				if (GameObject.Find(name) && !seen.Contains(name)) seen.Add(name);
 			unpuffed |= puffed && !SealControl.isPuff;
 			puffed |= SealControl.isPuff;
 			Assert.InRange(FishObjectPool.fishCount, 0, 11);
-			if (i >= 3000 && FishObjectPool.fishCount > live) launchedLate++;
 		}
 		Assert.Equal(new[] { "GreenFish(Clone)", "BlueFish(Clone)", "FakeGold(Clone)", "GoldFish(Clone)", "FakePuffer(Clone)", "PufferFish(Clone)" }, seen);
 		Assert.True(unpuffed);
-		Assert.True(launchedLate > 0);
+		Assert.True(g.Launches(500) > 0);
 	}
 
 	// Job 10: the accelerometer tilts the iceberg at the tilt setting, and the seal slides that way.

@@ -91,21 +91,10 @@ public class RulesTests
 		Assert.True(fish.active);
 		Assert.Equal(-3.55f, fish.transform.position.x);
 
-		int Launches(int frames)
-		{
-			int launches = 0;
-			for (int i = 0; i < frames; i++)
-			{
-				live = FishObjectPool.fishCount;
-				g.Run("wait 0.02");
-				if (FishObjectPool.fishCount > live) launches++;
-			}
-			return launches;
-		}
 		FishObjectPool.fishCount = 20;
-		Assert.Equal(0, Launches(250));
+		Assert.Equal(0, g.Launches(250));
 		FishObjectPool.fishCount = 10;
-		Assert.True(Launches(115) > 0);
+		Assert.True(g.Launches(115) > 0);
 	}
 
 	// PauseSoundControl: ready and play have paused states; other states stay, time stops either way.
