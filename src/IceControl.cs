@@ -48,7 +48,7 @@ public class IceControl : MonoBehaviour
 				if((val >= 0 && val <= 10) || (val >= 349 && val <= 360) )
 				{
 					transform.RotateAround(transform.position, Vector3.forward, 1);
-					val = (int)transform.localEulerAngles.z;
+					val = Mathf.RoundToInt(transform.localEulerAngles.z);
 					leftKeyForm = true;
 					if(rightKeyForm)
 					{
@@ -72,7 +72,7 @@ public class IceControl : MonoBehaviour
 				if(( val >= 0 && val <= 12) || ( val >= 350 && val <= 360) )
 				{
 					transform.RotateAround(transform.position, Vector3.forward, -1);
-					val = (int)transform.localEulerAngles.z;
+					val = Mathf.RoundToInt(transform.localEulerAngles.z);
 					rightKeyForm = true;
 					if(leftKeyForm)
 					{

@@ -77,7 +77,7 @@ public class RecordController : MonoBehaviour {
 				}
 				else
 				{
-					GameInfo.playerName = keyboard.text;
+					GameInfo.playerName = keyboard.text.Replace(",", "").Replace("|", "");
 					yourName.guiText.text = GameInfo.playerName;
 					PlayerPrefsX.SetGameData();
 					// The first saved name also marks that the player has been set up.

@@ -17,6 +17,7 @@ public class ScoreListControl : MonoBehaviour
 	public GUISkin _skin;
 	private TouchScreenKeyboard keyboard;
 	private List<GameCenterLeaderboard> leaderboards;
+	private System.Action<List<GameCenterLeaderboard>> categoriesLoaded;
 	
 	private bool isShowList = true;
 	private bool isList = true;
@@ -31,12 +32,13 @@ public class ScoreListControl : MonoBehaviour
 		
 		if(GameInfo.gameCenter)
 		{
-			// Keeps the leaderboard list that Game Center delivers later.
-			GameCenterManager.categoriesLoaded += 
+			// Keeps the leaderboard list that Game Center delivers later, until OnDestroy.
+			categoriesLoaded = 
 			delegate(List<GameCenterLeaderboard> leaderboards) 
 			{
 				this.leaderboards = leaderboards;
 			};
+			GameCenterManager.categoriesLoaded += categoriesLoaded;
 		}
 
 		if(GameInfo.gameCenter)
@@ -71,7 +73,7 @@ public class ScoreListControl : MonoBehaviour
 			string[] tempScore = PlayerPrefsX.GetStringArray("QuickScore",'|');
 			// The prompt is marked as needed when the list is short or the score ties or beats any
 			// stored entry.
-			if(tempScore.Length < 10)
+			if(tempScore.Length-1 < 10)
 				isOpenName = true;
 			
 			// Stops before the last element, the empty piece after the trailing '|'.
@@ -88,7 +90,7 @@ public class ScoreListControl : MonoBehaviour
 		{
 			modeText.guiText.text = "Arcade";
 			string[] tempScore = PlayerPrefsX.GetStringArray("ArcadeScore",'|');
-			if(tempScore.Length < 10)
+			if(tempScore.Length-1 < 10)
 				isOpenName = true;
 			
 			for (int i = 0; i < tempScore.Length-1; i++) 
@@ -284,6 +286,11 @@ public class ScoreListControl : MonoBehaviour
 		PlayerPrefsX.SetScoreData(scoreString);
 	}
 	
+	void OnDestroy()
+	{
+		GameCenterManager.categoriesLoaded -= categoriesLoaded;
+	}
+	
 	public void MenuClickEffect(int gubun)
 	{
 		bubbles.active = true;
@@ -311,6 +318,8 @@ public class ScoreListControl : MonoBehaviour
 			{
 				GameInfo.playerName = keyboard.text;
 			}
+			// Commas and bars separate the saved fields, so they are left out of the name.
+			GameInfo.playerName = GameInfo.playerName.Replace(",", "").Replace("|", "");
 			
 			ShowList();
 		}

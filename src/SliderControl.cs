@@ -278,8 +278,8 @@ public class SliderControl : MonoBehaviour {
 				connectedToMouse = false;
 				guiTexture.texture = defaultSeal;
 	        }			
-		} else {
-			// With no touch this runs every frame, so mouse input is released each frame too.
+		} else if (!Input.GetMouseButton(0)) {
+			// With no touch this releases every frame the mouse button is up, so a mouse drag holds.
 			OnTouchUp();                    
 			connectedToMouse = false;
 			guiTexture.texture = defaultSeal;

@@ -54,7 +54,7 @@ public class StartCountControl : MonoBehaviour
 			if(startCount == 3)
 			{
 				Color color = renderer.material.color;
-				color.a = 128;
+				color.a = 128/(float)255;
 				renderer.material.color = color;
 				renderer.material.SetTexture("_MainTex",count3);
 			}

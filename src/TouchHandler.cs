@@ -148,6 +148,7 @@ public class TouchHandler : MonoBehaviour {
 	}
 	  
 	IEnumerator MenuDelay(int index){
+		isTouched = true;
 		// The one second delay lets the menu sound and click effect play before the menu switches
 		// and this object is destroyed.
 		yield return new WaitForSeconds(1f);

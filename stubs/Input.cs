@@ -26,6 +26,8 @@ namespace UnityEngine
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
+		/// <summary>The host has no mouse: the first touch stands for it, as on a phone.</summary>
+		public static bool GetMouseButton(int button) { return button == 0 && touches.Length > 0 && touches[0].phase < TouchPhase.Ended; }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return released.Contains(key); }
 		/// <summary>Ends the frame's touches and releases.</summary>

@@ -40,13 +40,14 @@ public class ResultsTests
 		Assert.Equal(30, GameInfo.bestQuickPoint);
 	}
 
-	// Job 20: the first time, it asks a name first; the best score is kept.
+	// Job 20: the first time, it asks a name first (commas and bars, the saved separators, are
+	// left out); the best score is kept.
 	[Fact]
 	public void FirstTimeAsksTheName()
 	{
 		using Game g = Results(null, 40);
 		Assert.Contains("keyboard open: Name", g.Output.ToString());
-		g.Run("type Kim", "wait 0.1");
+		g.Run("type K,i|m", "wait 0.1");
 		string saved = File.ReadAllText(g.Prefs);
 		Assert.Contains("\"QuickScore\":\"Kim,40|\"", saved);
 		Assert.Contains("\"GameData\":\"Kim|40|", saved);
