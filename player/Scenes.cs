@@ -1,6 +1,6 @@
 // The three scenes as the engine stand-in loads them: the objects, prefabs and field values that
-// the scripts look up or use (shared/SCENES.md). Textures, clips, materials and skins are blank
-// placeholders carrying their names; GUI rectangles are laid out for 480x320.
+// the scripts look up or use. Textures, clips, materials and skins are blank placeholders carrying
+// their names; GUI rectangles are laid out for 480x320.
 using System;
 using System.Linq;
 using System.Reflection;

@@ -6,7 +6,7 @@ public class MenuTests
 {
 	static bool Open(string name) { return GameObject.Find(name) != null; }
 
-	// Job 1: the main page opens each page, and each comes back.
+	// The main page opens each page, and each comes back.
 	[Fact]
 	public void MainPageOpensEachPageAndEachComesBack()
 	{
@@ -23,7 +23,7 @@ public class MenuTests
 		}
 	}
 
-	// Job 2: the back key asks first; No and the back key close the question, Yes quits.
+	// The back key asks first; No and the back key close the question, Yes quits.
 	[Fact]
 	public void BackKeyAsksBeforeQuitting()
 	{
@@ -39,7 +39,7 @@ public class MenuTests
 		Assert.True(g.Player.Quit);
 	}
 
-	// Job 3: sliders move in steps; Default and Cancel; Save stores the values and the next start reads them.
+	// Sliders move in steps; Default and Cancel; Save stores the values and the next start reads them.
 	[Fact]
 	public void OptionsAreSavedAndReadBackAtTheNextStart()
 	{
@@ -63,7 +63,7 @@ public class MenuTests
 		Assert.Equal(195, Game.Find<GUITexture>("Tilt_Slider").pixelInset.x);
 	}
 
-	// Job 4: both tables from the saved scores; the keyboard saves the name; Reset asks and clears all.
+	// Both tables from the saved scores; the keyboard saves the name; Reset asks and clears all.
 	[Fact]
 	public void RecordsShowTablesSaveTheNameAndReset()
 	{
@@ -82,7 +82,7 @@ public class MenuTests
 		Assert.DoesNotContain("label", g.Show());
 	}
 
-	// Job 5: four help pages; left and right stop at the ends; close and the back key return.
+	// Four help pages; left and right stop at the ends; close and the back key return.
 	[Fact]
 	public void HelpPagesStopAtTheEnds()
 	{
@@ -99,7 +99,7 @@ public class MenuTests
 		Assert.True(Open("MainMenu(Clone)"));
 	}
 
-	// Job 6: each link opens; Back and the back key close the page.
+	// Each link opens; Back and the back key close the page.
 	[Fact]
 	public void MoreGamesLinksOpenAndThePageCloses()
 	{
@@ -116,7 +116,7 @@ public class MenuTests
 		Assert.False(Open("ExitAreYouSure(Clone)"));
 	}
 
-	// Job 7: quick play or arcade shows Loading and opens scene 1 in that mode.
+	// Quick play or arcade shows Loading and opens scene 1 in that mode.
 	[Theory]
 	[InlineData("tap 130 160", GameInfo.GameModes.quickPlay)]
 	[InlineData("tap 350 160", GameInfo.GameModes.arcade)]
@@ -130,7 +130,7 @@ public class MenuTests
 		Assert.Equal(mode, GameInfo.gameMode);
 	}
 
-	// Job 22: layouts for 480x320 rescale to the screen.
+	// Layouts for 480x320 rescale to the screen.
 	[Fact]
 	public void MenusRescaleToTheScreen()
 	{

@@ -16,7 +16,7 @@ public class ResultsTests
 		return g.Run("wait 0.1");
 	}
 
-	// Job 19: count and points for each kind, and the total.
+	// Count and points for each kind, and the total.
 	[Fact]
 	public void ResultsShowEachKindAndTheTotal()
 	{
@@ -28,7 +28,7 @@ public class ResultsTests
 			new[] { "puffer_score", "gold_score", "blue_score", "green_score", "now_score" }.Select(n => Game.Find<GUIText>(n).text));
 	}
 
-	// Job 20: the score goes into the mode's top ten, best first, and the table is drawn.
+	// The score goes into the mode's top ten, best first, and the table is drawn.
 	[Fact]
 	public void ScoreEntersTheTopTen()
 	{
@@ -40,7 +40,7 @@ public class ResultsTests
 		Assert.Equal(30, GameInfo.bestQuickPoint);
 	}
 
-	// Job 20: the first time, it asks a name first (commas and bars, the saved separators, are
+	// The first time, it asks a name first (commas and bars, the saved separators, are
 	// left out); the best score is kept.
 	[Fact]
 	public void FirstTimeAsksTheName()
@@ -53,7 +53,7 @@ public class ResultsTests
 		Assert.Contains("\"GameData\":\"Kim|40|", saved);
 	}
 
-	// Job 21: To main, or Play again straight into a new round of the same mode.
+	// To main, or Play again straight into a new round of the same mode.
 	[Fact]
 	public void AfterTheResultsToMainOrPlayAgain()
 	{

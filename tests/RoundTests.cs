@@ -10,7 +10,7 @@ public class RoundTests
 	static GameObject Iceberg { get { return GameObject.Find("Iceberg(Clone)"); } }
 	static Texture Shown(string name) { return GameObject.Find(name).renderer.material.GetTexture("_MainTex"); }
 
-	// Job 8: 3, 2, 1, start, then play with the fish pool, score, clock and fish panel.
+	// 3, 2, 1, start, then play with the fish pool, score, clock and fish panel.
 	[Fact]
 	public void CountdownLeadsIntoPlay()
 	{
@@ -35,7 +35,7 @@ public class RoundTests
 		Assert.True(GameObject.Find("FishPanel") && GameObject.Find("FishClock"));
 	}
 
-	// Job 9: fish leap on their timers from the pool, decoys before gold and puffer, the puffer hangs
+	// Fish leap on their timers from the pool, decoys before gold and puffer, the puffer hangs
 	// puffed; landed fish go back to the pool, so a round left alone still launches fish after 60 s.
 	[Fact]
 	public void FishLeapOnTheirTimers()
@@ -58,7 +58,7 @@ public class RoundTests
 		Assert.True(g.Launches(500) > 0);
 	}
 
-	// Job 10: the accelerometer tilts the iceberg at the tilt setting, and the seal slides that way.
+	// The accelerometer tilts the iceberg at the tilt setting, and the seal slides that way.
 	[Fact]
 	public void TiltingTiltsTheIcebergAndTheSealSlides()
 	{
@@ -71,7 +71,7 @@ public class RoundTests
 		Assert.InRange(Iceberg.transform.localEulerAngles.z, 359, 360);
 	}
 
-	// Job 10: with --keys, A and F tilt the iceberg.
+	// With --keys, A and F tilt the iceberg.
 	[Fact]
 	public void KeysTiltTheIceberg()
 	{
@@ -84,7 +84,7 @@ public class RoundTests
 		Assert.Equal(1, SealControl.sealRotation);
 	}
 
-	// Jobs 11 and 12: a puffer caught before it puffs scores 10 and adds 10 s to the clock.
+	// A puffer caught before it puffs scores 10 and adds 10 s to the clock.
 	[Fact]
 	public void CaughtPufferScoresTenAndAddsTenSeconds()
 	{
@@ -100,7 +100,7 @@ public class RoundTests
 		Assert.Equal(before + 10 - 0.3f, timer.timeLeft, 1);
 	}
 
-	// Job 11: a gold fish scores 5 and shows its points for its effect only; a puffed puffer makes
+	// A gold fish scores 5 and shows its points for its effect only; a puffed puffer makes
 	// the seal dizzy instead.
 	[Fact]
 	public void GoldScoresFiveAndAPuffedPufferMakesTheSealDizzy()
@@ -121,7 +121,7 @@ public class RoundTests
 		Assert.Equal(0, GameInfo.pufferScore);
 	}
 
-	// Job 13: in arcade falling in ends the round.
+	// In arcade falling in ends the round.
 	[Fact]
 	public void FallingInEndsAnArcadeRound()
 	{
@@ -133,7 +133,7 @@ public class RoundTests
 		Assert.True(GameObject.Find("FinishMessage(Clone)"));
 	}
 
-	// Job 13: in quick play the seal sinks, jumps back onto the iceberg, the camera pans and returns.
+	// In quick play the seal sinks, jumps back onto the iceberg, the camera pans and returns.
 	[Fact]
 	public void FallingInQuickPlayPutsTheSealBack()
 	{
@@ -148,7 +148,7 @@ public class RoundTests
 		Assert.Equal(GameInfo.GameStates.play, GameInfo.gameState);
 	}
 
-	// Job 14: finish message, the round's objects cleared after 3 s, then a touch opens the results.
+	// Finish message, the round's objects cleared after 3 s, then a touch opens the results.
 	[Fact]
 	public void RoundEndClearsAndATouchOpensTheResults()
 	{
@@ -165,7 +165,7 @@ public class RoundTests
 		Assert.Equal(2, Application.loadedLevel);
 	}
 
-	// Job 15: pause stops time; Resume; New game and Main menu ask; Settings saves.
+	// Pause stops time; Resume; New game and Main menu ask; Settings saves.
 	[Fact]
 	public void PauseMenuChoices()
 	{
@@ -187,7 +187,7 @@ public class RoundTests
 		Assert.True(GameObject.Find("MainMenu(Clone)"));
 	}
 
-	// Job 15: New game, Yes, goes into a new round of the same mode.
+	// New game, Yes, goes into a new round of the same mode.
 	[Fact]
 	public void PauseNewGameStartsAgain()
 	{
@@ -199,7 +199,7 @@ public class RoundTests
 		Assert.Equal(1, Time.timeScale);
 	}
 
-	// Job 16: the sound button mutes and unmutes all sound and swaps its icon.
+	// The sound button mutes and unmutes all sound and swaps its icon.
 	[Fact]
 	public void SoundButtonMutesAndUnmutes()
 	{
@@ -212,7 +212,7 @@ public class RoundTests
 		Assert.Equal("audioOn", Game.Find<GUITexture>("AudioOnOff").texture.name);
 	}
 
-	// Job 17: each phase plays its music, and effects play, at the saved volumes.
+	// Each phase plays its music, and effects play, at the saved volumes.
 	[Fact]
 	public void MusicAndEffectsPlayAtTheSavedVolumes()
 	{
@@ -230,7 +230,7 @@ public class RoundTests
 		Assert.False(sources[0].isPlaying);
 	}
 
-	// Job 18: scenery scrolls, cycles, rocks and passes by.
+	// Scenery scrolls, cycles, rocks and passes by.
 	[Fact]
 	public void SceneryMoves()
 	{
