@@ -16,8 +16,8 @@ public class BubbleControl : MonoBehaviour
 		float yPos = -185f;
 		// Positions are authored for a 480x320 screen and scaled to the real resolution. Width and
 		// height both use the vertical rate, so the aspect ratio is kept.
-		float _rateX = (float)Screen.width / _defaultWidth;
-		float _rateY = (float)Screen.height / _defaultHeight;
+		float _rateX = Screen.width / _defaultWidth;
+		float _rateY = Screen.height / _defaultHeight;
 		if(gubun == 2)
 		{
 			xPos = 332f;

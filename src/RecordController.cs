@@ -152,7 +152,7 @@ public class RecordController : MonoBehaviour {
 		{
 			string[] _strArray = _strArray1[i].Split("," [0]);
 			// Wider screens use the "Double" label style; positions stay the same.
-			if(Screen.width>480)
+			if(Screen.width>_defaultWidth)
 			{
 				GUI.Label(new Rect(95*_rateX, _strPos, 15*_rateX, 19), (i+1).ToString(), "Double");
 				GUI.Label(new Rect(114*_rateX, _strPos, 68*_rateX, 19), _strArray[0], "Double");
@@ -204,7 +204,7 @@ public class RecordController : MonoBehaviour {
 		for(int i=0; i<_strArray2.Length-1; i++)
 		{
 			string[] _strArray = _strArray2[i].Split("," [0]);
-			if(Screen.width>480)
+			if(Screen.width>_defaultWidth)
 			{
 				GUI.Label(new Rect(268*_rateX, _strPos2, 15*_rateX, 18), (i+1).ToString(), "Double");
 				GUI.Label(new Rect(284*_rateX, _strPos2, 68*_rateX, 18), _strArray[0], "Double");

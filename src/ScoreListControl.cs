@@ -335,7 +335,7 @@ public class ScoreListControl : MonoBehaviour
 				{
 					// Screens wider than 480 use the skin's "Double" style. Label heights stay at
 					// an unscaled 20.
-					if((float)Screen.width > 480)
+					if(Screen.width > _defaultWidth)
 					{
 						GUI.Label(new Rect (210*_rateX,yv,20*_rateX, 20),(i+1).ToString() , "Double");
 						GUI.Label(new Rect (235*_rateX,yv,100*_rateX, 20), splitScore[0] , "Double");
@@ -391,7 +391,7 @@ public class ScoreListControl : MonoBehaviour
 				}
 				else
 				{
-					if((float)Screen.width > 480)
+					if(Screen.width > _defaultWidth)
 					{
 						GUI.Label(new Rect (210*_rateX,yv,20*_rateX, 20),(i+1).ToString() , "Double");
 						GUI.Label(new Rect (235*_rateX,yv,100*_rateX, 20), splitScore[0] , "Double");
@@ -460,7 +460,7 @@ public class ScoreListControl : MonoBehaviour
 				string[] splitScore = tempScore[i].Split(',');	
 				if(i == saveRank-1)
 				{
-					if((float)Screen.width > 480)
+					if(Screen.width > _defaultWidth)
 					{
 						GUI.Label(new Rect (210*_rateX,yv,20*_rateX, 20),(i+1).ToString() , "Double");
 						GUI.Label(new Rect (235*_rateX,yv,100*_rateX, 20), splitScore[0] , "Double");
@@ -514,7 +514,7 @@ public class ScoreListControl : MonoBehaviour
 				}
 				else
 				{
-					if((float)Screen.width > 480)
+					if(Screen.width > _defaultWidth)
 					{
 						GUI.Label(new Rect (210*_rateX,yv,20*_rateX, 20),(i+1).ToString() , "Double");
 						GUI.Label(new Rect (235*_rateX,yv,100*_rateX, 20), splitScore[0] , "Double");

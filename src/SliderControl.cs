@@ -299,7 +299,7 @@ public class SliderControl : MonoBehaviour {
 		// Snaps to whole steps, so values between positions never stay.
 		currentValue = Mathf.RoundToInt(currentValue);
 		//and also that the x position of the slider is not out of bounds
-        if (currentValue != 0 && currentValue != 6) {
+        if (currentValue != minValue && currentValue != maxValue) {
 			currentX = ((currentValue-minValue)/(maxValue-minValue))*(sliderBar.pixelInset.xMax-sliderBar.pixelInset.xMin)+sliderBar.pixelInset.xMin;
 			sliderWidget.pixelInset = new Rect(currentX-halfWidgetWidth, sliderWidget.pixelInset.yMin, (currentX+halfWidgetWidth)-(currentX-halfWidgetWidth), sliderWidget.pixelInset.yMax-sliderWidget.pixelInset.yMin);
 		}
