@@ -213,7 +213,7 @@ public class GameEngine : MonoBehaviour {
 		// Scene objects found by tag are destroyed as well as the ones this class instantiated;
 		// every tag must exist in the tag manager or the lookup throws.
 		GameObject[] backs = GameObject.FindGameObjectsWithTag("Back");
-		foreach(GameObject fish in backs){	DestroyGameObject(fish);	}
+		foreach(GameObject back in backs){	DestroyGameObject(back);	}
 		
 		GameObject[] puffers = GameObject.FindGameObjectsWithTag("PufferFish");
 		foreach(GameObject fish in puffers){	DestroyGameObject(fish);	}

@@ -55,12 +55,12 @@ public class ResetTouchHandler : MonoBehaviour {
 			// it sits at (556,226) and is 80x80.
 			float rateWidth = _width/_defaultWidth;
 			float rateHeight = _height/_defaultHeight;
-			GUITexture checkText = check.GetComponent<GUITexture>();
-			float xWidthValue = 278f*rateWidth;
-			float yWidthValue = 113f*rateHeight;
-			float widthWidthValue = 40f*rateWidth;
-			float heightWidthValue = 40f*rateHeight;
-			checkText.pixelInset = new Rect(xWidthValue,yWidthValue,widthWidthValue,heightWidthValue);
+			GUITexture checkTexture = check.GetComponent<GUITexture>();
+			float xValue = 278f*rateWidth;
+			float yValue = 113f*rateHeight;
+			float widthValue = 40f*rateWidth;
+			float heightValue = 40f*rateHeight;
+			checkTexture.pixelInset = new Rect(xValue,yValue,widthValue,heightValue);
 
 			(bgSlider.GetComponent(typeof(SliderControl)) as SliderControl).ResetSliderValue();
 			(fxSlider.GetComponent(typeof(SliderControl)) as SliderControl).ResetSliderValue();
@@ -75,13 +75,13 @@ public class ResetTouchHandler : MonoBehaviour {
 			}
 			float rateWidth = _width/_defaultWidth;
 			float rateHeight = _height/_defaultHeight;
-			GUITexture checkText = check.GetComponent<GUITexture>();
+			GUITexture checkTexture = check.GetComponent<GUITexture>();
 			// Moves the check over the cancel button at x 388.
-			float xWidthValue = 388f*rateWidth;
-			float yWidthValue = 113f*rateHeight;
-			float widthWidthValue = 40f*rateWidth;
-			float heightWidthValue = 40f*rateHeight;
-			checkText.pixelInset = new Rect(xWidthValue,yWidthValue,widthWidthValue,heightWidthValue);
+			float xValue = 388f*rateWidth;
+			float yValue = 113f*rateHeight;
+			float widthValue = 40f*rateWidth;
+			float heightValue = 40f*rateHeight;
+			checkTexture.pixelInset = new Rect(xValue,yValue,widthValue,heightValue);
 
 			(bgSlider.GetComponent(typeof(SliderControl)) as SliderControl).ReturnSliderValue();
 
